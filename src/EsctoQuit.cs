@@ -8,6 +8,7 @@ public class EsctoQuit : MonoBehaviour {
         // GetKey stays true on every frame the key is held.
         if (Input.GetKey("escape"))
         {
+            Application.Quit();
         }
     }
 }

@@ -91,28 +91,28 @@ public class Scr_RotateScene : MonoBehaviour
 
         }
 
-        // On release, each step moves toward zero by returnscenespeed, with no snap. E.g. 15
-        // reaches 1.0 after 8 steps, then -0.75.
+        // On release, each step moves toward zero by returnscenespeed and stops at zero. E.g. 15
+        // reaches 1.0 after 8 steps, then 0.
         if (moving == false)
         {
             if (rotx > 0)
             {
-                rotx = rotx - returnscenespeed;
+                rotx = rotx - Mathf.Min(rotx, returnscenespeed);
             }
 
             if (rotx < 0)
             {
-                rotx = rotx + returnscenespeed;
+                rotx = rotx + Mathf.Min(-rotx, returnscenespeed);
             }
 
             if (rotz > 0)
             {
-                rotz = rotz - returnscenespeed;
+                rotz = rotz - Mathf.Min(rotz, returnscenespeed);
             }
 
             if (rotz < 0)
             {
-                rotz = rotz + returnscenespeed;
+                rotz = rotz + Mathf.Min(-rotz, returnscenespeed);
             }
         }
     }

@@ -41,7 +41,7 @@ public class Scr_Shooting : MonoBehaviour
 
         Debug.Log(hit.point);
         beam.SetPosition(0, transform.position);
-        // On a miss, hit keeps its previous value, so the beam ends at the last hit point.
-        beam.SetPosition(1, hit.point);
+        // On a miss, target keeps its previous value, so the beam ends at the last hit point.
+        beam.SetPosition(1, target);
     }
 }
