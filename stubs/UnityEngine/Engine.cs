@@ -166,7 +166,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static int frameCount;
+        public static int frameCount { get; internal set; }
         public static float deltaTime => 0.02f;
         public static float time => frameCount * deltaTime;
     }
