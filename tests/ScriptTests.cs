@@ -395,6 +395,8 @@ public class ScriptTests
         Run(40, One);
         Near(Quaternion.Euler(15, 0, -15) * Vector3.forward, scene.transform.forward);
         Near(Quaternion.Euler(15, 0, -15) * Vector3.right, scene.transform.right);
+        Run(20);
+        Near(Vector3.forward, scene.transform.forward);
     }
 
     Scr_Shooting Gun()
