@@ -5,7 +5,7 @@ using UnityEngine;
 public class Scr_HoloPilotParent : MonoBehaviour
 {
     public GameObject cursor;
-    float distance = 25;
+    float raydist = 25;
     public float yvalueup = 1.5f;
     public float transpeedup = 5;
     public float angleforward = 85;
@@ -19,7 +19,7 @@ public class Scr_HoloPilotParent : MonoBehaviour
     
     public float disttorot = 1.75f;
     public float rotationspeed = 0.85f;
-    float distance2;
+    float distance;
 
     public float seconds = 0.5f;
 
@@ -43,7 +43,7 @@ public class Scr_HoloPilotParent : MonoBehaviour
     {
         // Hover: ease toward yvalueup above the ground found straight below, within 25 units. With
         // no ground below, the height is left alone.
-        if(Physics.Raycast(transform.position, -Vector3.up, out hit, distance))
+        if(Physics.Raycast(transform.position, -Vector3.up, out hit, raydist))
         {
             targetLocation = hit.point;
             hitpointplus = new Vector3(transform.position.x, hit.point.y + yvalueup, transform.position.z);
@@ -84,11 +84,11 @@ public class Scr_HoloPilotParent : MonoBehaviour
         }
 
 
-        distance2 = Vector3.Distance(transform.position, cursor.transform.position);
+        distance = Vector3.Distance(transform.position, cursor.transform.position);
 
         // The turn is skipped within disttorot, where the direction is unstable. With y zeroed,
         // only yaw changes, and forward turns away from the cursor.
-        if (movetoggle && distance2 > disttorot && Vector3.Angle(this.transform.forward, transform.position - cursor.transform.position) < angleforwardrot)
+        if (movetoggle && distance > disttorot && Vector3.Angle(this.transform.forward, transform.position - cursor.transform.position) < angleforwardrot)
         {
 
             var LookOnLook = transform.position - cursor.transform.position;
