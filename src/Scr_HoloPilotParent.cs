@@ -91,9 +91,9 @@ public class Scr_HoloPilotParent : MonoBehaviour
         if (movetoggle && distance > disttorot && Vector3.Angle(this.transform.forward, transform.position - cursor.transform.position) < angleforwardrot)
         {
 
-            var LookOnLook = transform.position - cursor.transform.position;
-            LookOnLook.y = 0;
-            var rot = Quaternion.LookRotation(LookOnLook);
+            var lookdirection = transform.position - cursor.transform.position;
+            lookdirection.y = 0;
+            var rot = Quaternion.LookRotation(lookdirection);
             transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * rotationspeed);
 
 

@@ -29,9 +29,9 @@ public class Scr_RotateHoloCapture : MonoBehaviour
 
             // Zeroing y keeps the turn to yaw only. With the cursor straight above, the vector is
             // zero.
-            var LookOnLook = cursor.position - transform.position;
-            LookOnLook.y = 0;
-            var rot = Quaternion.LookRotation(LookOnLook);
+            var lookdirection = cursor.position - transform.position;
+            lookdirection.y = 0;
+            var rot = Quaternion.LookRotation(lookdirection);
             transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * movespeed);
 
         }
