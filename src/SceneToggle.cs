@@ -41,9 +41,6 @@ public class SceneToggle : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Scene scene = SceneManager.GetActiveScene();
-        string sceneName = scene.name;
-
         // Keyboard keys 3 and 4 and device buttons THREE and FOUR step backwards and forwards.
         if (Input.GetKeyDown("3")||Input.GetKeyDown("4")||HoloPlayButton.GetButtonDown(HP_Button.THREE)|| HoloPlayButton.GetButtonDown(HP_Button.FOUR))
         {
