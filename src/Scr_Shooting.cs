@@ -20,7 +20,7 @@ public class Scr_Shooting : MonoBehaviour
 
     void FixedUpdate()
     {
-        transform.position = new Vector3(realcursor.transform.position.x, realcursor.transform.position.y, realcursor.transform.position.z);
+        transform.position = realcursor.transform.position;
 
         if (HoloPlaySDK.HoloPlayButton.GetButton(HoloPlaySDK.HP_Button.ONE)) {
 
